@@ -1,0 +1,15 @@
+/// <summary>
+/// Level1 is the default, so new weapons start there.
+/// </summary>
+public enum UpgradeLevel{
+	Level1 = 0, 
+	Level2 = 1, 
+	Level3 = 2
+}
+
+/// <summary>
+/// Levels are applied through SetUpgradeLevel.
+/// </summary>
+public interface Upgradeable{
+	void Upgrade(UpgradeLevel upgradeLevel);
+}
