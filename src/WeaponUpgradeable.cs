@@ -13,3 +13,9 @@ public enum UpgradeLevel{
 public interface Upgradeable{
 	void Upgrade(UpgradeLevel upgradeLevel);
 }
+
+/// <summary>
+/// A weapon whose level can be raised; nothing calls through it yet.
+/// </summary>
+public interface WeaponUpgradeable{
+}
