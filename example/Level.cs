@@ -14,6 +14,8 @@ public class Level {
 		GameObject bolt = Make ("Bolt", Tags.WeaponFire, Vector3.zero, null);
 		bolt.AddComponent<Rigidbody> ();
 		Sphere (bolt, 0.2f, true);
+		// Mover enables it once the bolt is clear of its ship.
+		bolt.GetComponent<Collider> ().enabled = false;
 		bolt.AddComponent<Mover> ();
 		bolt.AddComponent<WeaponFireDamage> ();
 		bolt.AddComponent<DestroyByTime> ().lifetime = 3f;

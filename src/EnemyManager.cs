@@ -12,6 +12,7 @@ public class EnemyManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		InvokeRepeating ("Spawn", spawnTime, spawnTime);
 	}
 
 

@@ -30,10 +30,10 @@ public class EnemySpawner : MonoBehaviour {
 				triggered = true;
 				float spread = 4f;
 				for (int i = 0; i < numberEnemies; ++i) {
-					// Position is four times the player-to-spawner vector, not added to the
-					// spawner: spawner (0,0,10), player (0,0,8) gives (0,0,8), then (0,0,12).
+					// Beyond the spawner, away from the player, by four times the player-to-spawner
+					// vector: spawner (0,0,10), player (0,0,8) gives (0,0,18), then (0,0,22).
 					Vector3 distance = (transform.position - player.transform.position) * 4f;
-					Vector3 spawnPosition = distance + new Vector3 (0, 0, i*spread);
+					Vector3 spawnPosition = transform.position + distance + new Vector3 (0, 0, i*spread);
 					GameObject newEnemy = Instantiate (enemy, spawnPosition, transform.rotation) as GameObject; //spawns new enemy from 'enemy' object
 					EnemyMover em = newEnemy.GetComponent<EnemyMover>();
 					// Enemies get the player as target but stay passive until aggressive is set.

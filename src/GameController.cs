@@ -41,6 +41,7 @@ public class GameController : Singleton<GameController> {
 		// Polls the killed flag once a second to toggle the "Killed" text, so the message can
 		// linger up to a second after a respawn clears the flag.
 		StartCoroutine (KilledReport ());
+		StartCoroutine (SpawnWaves ());
 		InstantiatePlayer ();
 		hudController.SetLivesRemaining (currentLives); 
 	}

@@ -9,12 +9,13 @@ public class Mover : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		StartCoroutine (EnableColliderLater ());
 		if (target == null) {
 			// Without a target, moves along the object's own forward axis at the set speed.
 			rigidbody.velocity = transform.forward * speed;
 		} else {
-			// Uses the target's world position as a direction, scaled by speed.
-			rigidbody.velocity = target.position * speed;
+			// Heads for the target at the set speed.
+			rigidbody.velocity = (target.position - transform.position).normalized * speed;
 		}
 	}
 

@@ -29,7 +29,14 @@ public class ShopStationController : MonoBehaviour {
 	}
 	
 	public void UpgradeWeapon() {
-		
+		GameObject player = GameObject.FindWithTag ("Player");
+		if (player != null) {
+			// One level up per call, Level3 at most.
+			Weapon weapon = player.GetComponent<PlayerController>().weapon;
+			if (weapon.GetUpgradeLevel () != UpgradeLevel.Level3) {
+				weapon.SetUpgradeLevel (weapon.GetUpgradeLevel () + 1);
+			}
+		}
 	}
 	
 	void OnDestroy() {
