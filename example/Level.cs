@@ -46,10 +46,10 @@ public class Level {
 		hitEnemy.explosion = explosion;
 		hitEnemy.enemyHitExplosion = explosion;
 		hitEnemy.scoreValue = 20;
-		GameObject vision = Make ("Vision", "Untagged", Vector3.zero, enemy);
+		GameObject vision = Make ("Vision", Tags.EnemyInternals, Vector3.zero, enemy);
 		Sphere (vision, 15f, true);
 		vision.AddComponent<EnemyAgressionController> ();
-		GameObject proximity = Make ("Proximity", "Untagged", Vector3.zero, enemy);
+		GameObject proximity = Make ("Proximity", Tags.EnemyInternals, Vector3.zero, enemy);
 		Sphere (proximity, 10f, true);
 		proximity.AddComponent<WeaponProximityController> ();
 
