@@ -200,8 +200,9 @@ namespace UnityEngine {
 					}
 				}
 			}
+			HashSet<Collider> live = new HashSet<Collider> (colliders);
 			foreach ((Collider a, Collider b) in touching) {
-				if (!now.Contains ((a, b)) && colliders.Contains (a) && colliders.Contains (b) && (a.isTrigger || b.isTrigger)) {
+				if (!now.Contains ((a, b)) && live.Contains (a) && live.Contains (b) && (a.isTrigger || b.isTrigger)) {
 					a.gameObject.SendMessage ("OnTriggerExit", b);
 					b.gameObject.SendMessage ("OnTriggerExit", a);
 				}
