@@ -369,32 +369,6 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14BackgroundScrollsAndMoversHeadForTargetsAndArmLate () {
-		Play.Start ();
-		Engine.Run (49);
-		Transform background = ((Done_BGScroller)Object.FindObjectOfType (typeof (Done_BGScroller))).transform;
-		float scrolled = (Time.time * -0.25f % 30f + 30f) % 30f;
-		Assert.Equal (new Vector3 (0f, -10f, scrolled), background.position);
-
-		GameObject target = new GameObject ("Target");
-		target.transform.position = new Vector3 (3f, 0f, 4f);
-		GameObject bolt = Object.Instantiate (Resources.Load ("Bolt")) as GameObject;
-		Mover mover = bolt.GetComponent<Mover> ();
-		mover.target = target.transform;
-		mover.speed = 10f;
-		mover.fixY = true;
-		Engine.Run (1);
-		Assert.Equal (new Vector3 (6f, 0f, 8f), bolt.rigidbody.velocity);
-		bolt.transform.position = new Vector3 (0f, 1f, 0f);
-		Engine.Run (1);
-		Assert.Equal (0.8f, bolt.transform.position.y, 3);
-		Engine.Run (4);
-		Assert.False (bolt.GetComponent<Collider> ().enabled);
-		Engine.Run (2);
-		Assert.True (bolt.GetComponent<Collider> ().enabled);
-	}
-
-	[Fact]
 	public void J13BoundaryAndTimersCleanUp () {
 		Play.Start ();
 		GameObject bolt = Play.Shoot (new Vector3 (-15f, 0f, 145f), Vector3.forward);
@@ -423,6 +397,32 @@ public class JobTests {
 		Assert.True (explosion != null);
 		Engine.Run (1);
 		Assert.True (explosion == null);
+	}
+
+	[Fact]
+	public void J14BackgroundScrollsAndMoversHeadForTargetsAndArmLate () {
+		Play.Start ();
+		Engine.Run (49);
+		Transform background = ((Done_BGScroller)Object.FindObjectOfType (typeof (Done_BGScroller))).transform;
+		float scrolled = (Time.time * -0.25f % 30f + 30f) % 30f;
+		Assert.Equal (new Vector3 (0f, -10f, scrolled), background.position);
+
+		GameObject target = new GameObject ("Target");
+		target.transform.position = new Vector3 (3f, 0f, 4f);
+		GameObject bolt = Object.Instantiate (Resources.Load ("Bolt")) as GameObject;
+		Mover mover = bolt.GetComponent<Mover> ();
+		mover.target = target.transform;
+		mover.speed = 10f;
+		mover.fixY = true;
+		Engine.Run (1);
+		Assert.Equal (new Vector3 (6f, 0f, 8f), bolt.rigidbody.velocity);
+		bolt.transform.position = new Vector3 (0f, 1f, 0f);
+		Engine.Run (1);
+		Assert.Equal (0.8f, bolt.transform.position.y, 3);
+		Engine.Run (4);
+		Assert.False (bolt.GetComponent<Collider> ().enabled);
+		Engine.Run (2);
+		Assert.True (bolt.GetComponent<Collider> ().enabled);
 	}
 
 	static EnemyMover[] Enemies () {
