@@ -193,7 +193,7 @@ public class JobTests {
 		GameObject player = Play.Player;
 		player.transform.position = new Vector3 (30f, 0f, 22f);
 		Engine.Run (1);
-		Assert.Empty (Enemies ());
+		Assert.Empty (Play.Enemies ());
 		// into the trigger spawner at (30, 30): two passive enemies beyond it, once
 		player.transform.position = new Vector3 (30f, 0f, 25f);
 		Engine.Run (1);
@@ -201,7 +201,7 @@ public class JobTests {
 		Engine.Run (1);
 		player.transform.position = new Vector3 (30f, 0f, 25f);
 		Engine.Run (1);
-		EnemyMover[] spawned = Enemies ();
+		EnemyMover[] spawned = Play.Enemies ();
 		Assert.Equal (2, spawned.Length);
 		Assert.Equal (new Vector3 (30f, 0f, 50f), spawned[0].transform.position);
 		Assert.Equal (new Vector3 (30f, 0f, 54f), spawned[1].transform.position);
@@ -209,12 +209,12 @@ public class JobTests {
 
 		// the manager, every 15 s: 20 ahead and 20 right of the player
 		Engine.Run (745);
-		Assert.Equal (2, Enemies ().Length);
+		Assert.Equal (2, Play.Enemies ().Length);
 		Engine.Run (1);
-		Assert.Equal (new Vector3 (50f, 0f, 45f), Enemies ()[2].transform.position);
+		Assert.Equal (new Vector3 (50f, 0f, 45f), Play.Enemies ()[2].transform.position);
 		// the random spawner at (-30, 60), after 20 s: one aggressive enemy
 		Engine.Run (250);
-		EnemyMover random = Assert.Single (Enemies (), e => e.aggressive);
+		EnemyMover random = Assert.Single (Play.Enemies (), e => e.aggressive);
 		Assert.InRange (random.transform.position.x, -35f, -25f);
 		Assert.Equal (player.transform, random.player);
 	}
@@ -409,7 +409,7 @@ public class JobTests {
 
 		GameObject target = new GameObject ("Target");
 		target.transform.position = new Vector3 (3f, 0f, 4f);
-		GameObject bolt = Object.Instantiate (Resources.Load ("Bolt")) as GameObject;
+		GameObject bolt = Play.Place ("Bolt", Vector3.zero);
 		Mover mover = bolt.GetComponent<Mover> ();
 		mover.target = target.transform;
 		mover.speed = 10f;
@@ -423,10 +423,6 @@ public class JobTests {
 		Assert.False (bolt.GetComponent<Collider> ().enabled);
 		Engine.Run (2);
 		Assert.True (bolt.GetComponent<Collider> ().enabled);
-	}
-
-	static EnemyMover[] Enemies () {
-		return GameObject.FindGameObjectsWithTag (Tags.Enemy).Select (g => g.GetComponent<EnemyMover> ()).Where (e => e != null).ToArray ();
 	}
 
 	static GameObject[] Hazards () {

@@ -23,6 +23,10 @@ public static class Play {
 
 	public static GameObject Player { get { return GameObject.FindWithTag (Tags.Player); } }
 
+	public static EnemyMover[] Enemies () {
+		return GameObject.FindGameObjectsWithTag (Tags.Enemy).Select (g => g.GetComponent<EnemyMover> ()).Where (e => e != null).ToArray ();
+	}
+
 	public static GameObject Place (string prefab, Vector3 position) {
 		return UnityEngine.Object.Instantiate (Resources.Load (prefab), position, Quaternion.identity) as GameObject;
 	}

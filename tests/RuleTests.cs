@@ -110,6 +110,6 @@ public class RuleTests {
 		Play.Start ();
 		Object.Destroy (Play.Player);
 		Assert.Contains ("no player", Play.Log (() => Engine.Run (750)));
-		Assert.DoesNotContain (GameObject.FindGameObjectsWithTag (Tags.Enemy), g => g.GetComponent<EnemyMover> () != null);
+		Assert.Empty (Play.Enemies ());
 	}
 }

@@ -44,11 +44,10 @@ namespace UnityEngine {
 		/// Takes the object and its children out of the scene: never updated, found or collided, only
 		/// copied; Resources.Load finds it by its name.
 		/// </summary>
-		public static GameObject MakePrefab (GameObject original) {
+		public static void MakePrefab (GameObject original) {
 			foreach (GameObject g in Tree (original)) {
 				g.prefab = true;
 			}
-			return original;
 		}
 
 		public static void Run (int frames) {
@@ -185,8 +184,8 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i], b = colliders[j];
-					if (Root (a) == Root (b) || (Body (a) == null && Body (b) == null)
-						|| (a.transform.position - b.transform.position).magnitude >= a.radius + b.radius) {
+					if ((a.transform.position - b.transform.position).magnitude >= a.radius + b.radius
+						|| Root (a) == Root (b) || (Body (a) == null && Body (b) == null)) {
 						continue;
 					}
 					now.Add ((a, b));
