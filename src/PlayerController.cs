@@ -47,11 +47,11 @@ public class PlayerController : MonoBehaviour {
 		}
 
 		hudController = ObjectUtils.GetController<HudController> (Tags.Hud); 
-		// Runs before the null check below, so a missing HUD throws here first.
-		hudController.SetHealth (hullHealthCurrent); 
 
 		if (hudController == null) {
 			Debug.Log ("Cannot find 'hudController' script");
+		} else {
+			hudController.SetHealth (hullHealthCurrent); 
 		}
 
 		// Each ship loads its own cannon instance from Resources.
@@ -167,7 +167,9 @@ public class PlayerController : MonoBehaviour {
 	void UpdateDamage(float damage, Vector3 position){
 		hullHealthCurrent = hullHealthCurrent - damage;
 
-		hudController.SetHealth (hullHealthCurrent);
+		if (hudController != null) {
+			hudController.SetHealth (hullHealthCurrent);
+		}
 		
 		// check if killed
 		if(hullHealthCurrent <= 0){
@@ -196,13 +198,15 @@ public class PlayerController : MonoBehaviour {
 		relativeVelocity /= count; 
  
 		// Damage scales with closing speed along the contact normal times the other body's mass;
-		// the sign depends on the normal's direction.
-		float damage = Vector3.Dot (collisionNormal, relativeVelocity) * collision.rigidbody.mass;
+		// a contact that is not closing does none. Static scenery has no body, so the ship's own
+		// mass stands in for it.
+		Rigidbody otherBody = collision.rigidbody != null ? collision.rigidbody : rigidbody;
+		float damage = Mathf.Max (0f, Vector3.Dot (collisionNormal, relativeVelocity)) * otherBody.mass;
 
 		Debug.Log (
 			"coll: "			+ collision.relativeVelocity 
 		+ " | " + collision.relativeVelocity.magnitude
-			+ " | " + collision.rigidbody.mass	+ " ||| "
+			+ " | " + otherBody.mass	+ " ||| "
 			+ collisionNormal		+ " | " 
 			+ relativeVelocity	+ " | "
 			+ damage
