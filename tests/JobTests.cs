@@ -112,12 +112,13 @@ public class JobTests {
 		Engine.Run (10);
 		Assert.Equal (70f, controller.hullHealthCurrent, 3);
 
-		// static scenery, a collider with no body: the ship of mass 1 rams it at 10
+		// static scenery, a collider with no body: the ship of mass 1 rams it at 10, once its
+		// velocity is bled to 95%
 		GameObject wall = new GameObject ("Wall");
 		wall.transform.position = new Vector3 (-15f, 0f, -20f);
 		wall.AddComponent<Collider> ();
 		player.transform.position = new Vector3 (-15f, 0f, -19f);
-		player.GetComponent<Rigidbody> ().velocity = new Vector3 (0f, 0f, -10f / 0.95f);
+		player.rigidbody.velocity = new Vector3 (0f, 0f, -10f / 0.95f);
 		Engine.Run (1);
 		Assert.Equal (60f, controller.hullHealthCurrent, 3);
 	}
