@@ -18,8 +18,7 @@ public class WeaponFactory{
 	public static GameObject createWeaponGameObject(WeaponDescriptor descriptor){
 
 		if (descriptor.name == "BasicCannon") {
-			GameObject weaponPrefab = (GameObject)UnityEngine.Object.Instantiate (Resources.Load(Prefabs.DefaultCannon));
-			return weaponPrefab;
+			return (GameObject)UnityEngine.Object.Instantiate (Resources.Load(Prefabs.DefaultCannon));
 		}
 
 		return null; 
@@ -29,8 +28,7 @@ public class WeaponFactory{
 	/// Casts component T to Weapon; gives null if T is absent or does not implement Weapon.
 	/// </summary>
 	public static Weapon GetWeapon<T>(String prefabName) where T : Component{
-		GameObject weaponPrefab = (GameObject)UnityEngine.Object.Instantiate (Resources.Load(prefabName));
-		Weapon weapon = weaponPrefab.GetComponent<T> () as Weapon; 
-		return weapon;
+		GameObject weaponObject = (GameObject)UnityEngine.Object.Instantiate (Resources.Load(prefabName));
+		return weaponObject.GetComponent<T> () as Weapon; 
 	}
 }
