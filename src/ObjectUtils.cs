@@ -7,13 +7,13 @@ public class ObjectUtils{
 	/// Returns null when no object has the tag or it lacks component T.
 	/// </summary>
 	public static T GetController<T> (string tag) where T : Component {
-		T textController = null; 
-		GameObject textControllerObj = GameObject.FindWithTag (tag); 
-		if (textControllerObj != null) {
-			textController = textControllerObj.GetComponent<T>(); 
+		T controller = null; 
+		GameObject taggedObject = GameObject.FindWithTag (tag); 
+		if (taggedObject != null) {
+			controller = taggedObject.GetComponent<T>(); 
 		}
 
-		return textController;
+		return controller;
 	}
 	
 }
