@@ -14,8 +14,8 @@ public class EnemyController : MonoBehaviour {
 	/// <summary>
 	/// Flat 10 damage per hit; returns true once health is zero or below.
 	/// </summary>
-	public bool CauseDamage(GameObject gameObject) {
-		rigidbody.AddForce (gameObject.rigidbody.velocity); //gaining velocity from projectile
+	public bool CauseDamage(GameObject projectile) {
+		rigidbody.AddForce (projectile.rigidbody.velocity); //gaining velocity from projectile
 		health -= 10f; //temporary solution, this reduces enemy's HP at fixed value independently with weapon power
 		if (this.health <= 0f) {
 			return true;
@@ -23,9 +23,9 @@ public class EnemyController : MonoBehaviour {
 		return false;
 	}
 
-	public bool CauseDamage(GameObject gameObject, WeaponFireDamage weaponFireDamage) {
+	public bool CauseDamage(GameObject projectile, WeaponFireDamage weaponFireDamage) {
 		// Push scales with projectile momentum, velocity times mass.
-		rigidbody.AddForce (gameObject.rigidbody.velocity * gameObject.rigidbody.mass); //gaining velocity from projectile
+		rigidbody.AddForce (projectile.rigidbody.velocity * projectile.rigidbody.mass); //gaining velocity from projectile
 		health -= weaponFireDamage.GetDamage(); //this reduces enemy's HP by the damage of the weapon fire
 		if (this.health <= 0f) {
 			return true;
@@ -33,8 +33,8 @@ public class EnemyController : MonoBehaviour {
 		return false;
 	}
 
-	void Impact(GameObject gameObject) {
-		rigidbody.AddForce (gameObject.rigidbody.velocity);
+	void Impact(GameObject projectile) {
+		rigidbody.AddForce (projectile.rigidbody.velocity);
 	}
 	
 	/// <summary>

@@ -21,8 +21,8 @@ public class TurretController : MonoBehaviour {
 	/// <summary>
 	/// Receives the Messages.FireOn message and aims with lead at the given object's rigidbody.
 	/// </summary>
-	public void FireOn(GameObject gameObject){
-		defenceWeapon.ShootAt (gameObject.rigidbody);
+	public void FireOn(GameObject target){
+		defenceWeapon.ShootAt (target.rigidbody);
 	}
 
 	void OnDestroy(){
