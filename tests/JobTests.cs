@@ -6,7 +6,7 @@ using Xunit;
 public class JobTests {
 
 	[Fact]
-	public void J1SessionStartShowsHudAndArmsAFollowedShip () {
+	public void SessionStartShowsHudAndArmsAFollowedShip () {
 		Play.Start ();
 
 		Assert.Equal ("Score: 0", Play.Hud.scoreText.text);
@@ -22,7 +22,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2FlightPushesTurnsAndIsFollowed () {
+	public void FlightPushesTurnsAndIsFollowed () {
 		Play.Start ();
 		GameObject player = Play.Player;
 		Transform ship = player.transform;
@@ -65,7 +65,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3PrimaryFireSendsGatedBoltsThatExpire () {
+	public void PrimaryFireSendsGatedBoltsThatExpire () {
 		Play.Start ();
 		PlayerController controller = Play.Player.GetComponent<PlayerController> ();
 		Play.Player.transform.position = new Vector3 (-15f, 0f, 0f);
@@ -90,7 +90,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J4BoltsAndRamsDamageTheHull () {
+	public void BoltsAndRamsDamageTheHull () {
 		Play.Start ();
 		GameObject player = Play.Player;
 		PlayerController controller = player.GetComponent<PlayerController> ();
@@ -124,7 +124,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J5DeathsCostLivesUntilGameOverThenRRestarts () {
+	public void DeathsCostLivesUntilGameOverThenRRestarts () {
 		Play.Start ();
 		GameController game = Singleton<GameController>.Instance;
 		Input.keys.Add (KeyCode.R);
@@ -172,7 +172,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6HazardWavesComeAndABoltDestroysOneForScore () {
+	public void HazardWavesComeAndABoltDestroysOneForScore () {
 		Play.Start ();
 		Engine.Run (100);
 		GameObject hazard = Assert.Single (Hazards ());
@@ -198,7 +198,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J7SpawnersAndManagerBringEnemies () {
+	public void SpawnersAndManagerBringEnemies () {
 		Play.Start ();
 		GameObject player = Play.Player;
 		player.transform.position = new Vector3 (30f, 0f, 22f);
@@ -230,7 +230,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8PassiveEnemiesWaitAggressiveOnesPursue () {
+	public void PassiveEnemiesWaitAggressiveOnesPursue () {
 		Play.Start ();
 		GameObject player = Play.Player;
 		player.transform.position = new Vector3 (-15f, 0f, 0f);
@@ -259,7 +259,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J9BoltsWoundEnemiesUntilTheyDieForScore () {
+	public void BoltsWoundEnemiesUntilTheyDieForScore () {
 		Play.Start ();
 		Play.Player.transform.position = new Vector3 (-15f, 0f, 0f);
 		GameObject enemy = Play.Place ("Enemy", new Vector3 (-15f, 0f, 20f));
@@ -282,7 +282,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10EnemiesFireWhileThePlayerIsClose () {
+	public void EnemiesFireWhileThePlayerIsClose () {
 		Play.Start ();
 		GameObject gun = new GameObject ("Gun");
 		gun.transform.position = new Vector3 (-60f, 0f, -60f);
@@ -318,7 +318,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11TurretLeadsEnemiesAndAbsorbsBolts () {
+	public void TurretLeadsEnemiesAndAbsorbsBolts () {
 		Play.Start ();
 		Transform turret = ((TurretController)Object.FindObjectOfType (typeof (TurretController))).transform;
 		GameObject still = Play.Place ("Enemy", turret.position + new Vector3 (0f, 0f, 10f));
@@ -341,7 +341,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12ShopSellsASecondGunAndUpgradesThePrimary () {
+	public void ShopSellsASecondGunAndUpgradesThePrimary () {
 		Play.Start ();
 		GameObject player = Play.Player;
 		PlayerController controller = player.GetComponent<PlayerController> ();
@@ -379,7 +379,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13BoundaryAndTimersCleanUp () {
+	public void BoundaryAndTimersCleanUp () {
 		Play.Start ();
 		GameObject bolt = Play.Shoot (new Vector3 (-15f, 0f, 145f), Vector3.forward);
 		GameObject rock = new GameObject ("Rock");
@@ -410,7 +410,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14BackgroundScrollsAndMoversHeadForTargetsAndArmLate () {
+	public void BackgroundScrollsAndMoversHeadForTargetsAndArmLate () {
 		Play.Start ();
 		Engine.Run (49);
 		Transform background = ((Done_BGScroller)Object.FindObjectOfType (typeof (Done_BGScroller))).transform;
